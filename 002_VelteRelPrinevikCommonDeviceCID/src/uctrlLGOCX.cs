@@ -211,14 +211,14 @@ namespace VelteRel.Prinevik.Common.Device.CID
 
                     if (!callEnd)
                     {
-                        if (_call.primary.uniqueID1 == uniqueID || _call.primary.uniqueID1 == uniqueID)
+                        if (_call.primary.uniqueID1 == uniqueID || _call.primary.uniqueID2 == uniqueID)
                         {
                             if (_call.stopWatch.IsRunning)
                                 _call.stopWatch.Stop();
 
                             callEnd = true;
                         }
-                        else if (_call.second.uniqueID1 == uniqueID || _call.second.uniqueID1 == uniqueID)
+                        else if (_call.second.uniqueID1 == uniqueID || _call.second.uniqueID2 == uniqueID)
                         {
                             _call.second.Reset();
                         }

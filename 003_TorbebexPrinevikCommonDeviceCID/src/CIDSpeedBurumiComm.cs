@@ -86,9 +86,9 @@ namespace Torbebex.Prinevik.Common.Device.CID
         public void Open(string portName)
         {
             Trace.TraceInformation("CID Open");
-            _serialPort.PortName = portName;
             if (!_serialPort.IsOpen)
             {
+                _serialPort.PortName = portName;
                 _serialPort.Open();
             }
         }
