@@ -145,8 +145,8 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter.Tests
         }
 
         // Mono's file dialog is a managed form: a WinForms timer fills in its file name box and
-        // presses Open, or presses Cancel, while ShowDialog runs. The wait lets the dialog's
-        // thumbnail thread finish before it closes.
+        // presses Open, or presses Cancel, while ShowDialog runs. Closing it while its thumbnail
+        // thread still draws the images of the folder it opened in deadlocks Mono, hence the wait.
         static void AnswerFileDialog(string fileName)
         {
             var timer = new Timer { Interval = 1000 };
@@ -167,14 +167,14 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter.Tests
 
         string Bmp(int side)
         {
-            string file = Path.Combine(_printersDir, "..", Path.GetRandomFileName() + ".bmp");
+            string file = Path.Combine(_printersDir, side + ".bmp");
             using (var bitmap = new Bitmap(side, side))
             {
                 using (var g = Graphics.FromImage(bitmap))
                     g.Clear(Color.Red);
                 bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
             }
-            return Path.GetFullPath(file);
+            return file;
         }
 
         [Fact]
@@ -182,27 +182,20 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter.Tests
         {
             var printer = new TTP_Printer();
             string small = Bmp(40), logo = Bmp(60);
-            try
-            {
-                AnswerFileDialog(null);
-                printer.searchImageDir();
-                Assert.Null(printer.getImageDir());
 
-                AnswerFileDialog(small);
-                printer.searchImageDir();
-                Assert.Equal(small, printer.getImageDir());
-                Assert.Equal(0, printer.tagBackImge.GetPixel(35, 35).A);
+            AnswerFileDialog(null);
+            printer.searchImageDir();
+            Assert.Null(printer.getImageDir());
 
-                AnswerFileDialog(logo);
-                printer.searchImageDir();
-                Assert.Equal(logo, printer.getImageDir());
-                Assert.Equal(Color.Red.ToArgb(), printer.tagBackImge.GetPixel(35, 35).ToArgb());
-            }
-            finally
-            {
-                File.Delete(small);
-                File.Delete(logo);
-            }
+            AnswerFileDialog(small);
+            printer.searchImageDir();
+            Assert.Equal(small, printer.getImageDir());
+            Assert.Equal(0, printer.tagBackImge.GetPixel(35, 35).A);
+
+            AnswerFileDialog(logo);
+            printer.searchImageDir();
+            Assert.Equal(logo, printer.getImageDir());
+            Assert.Equal(Color.Red.ToArgb(), printer.tagBackImge.GetPixel(35, 35).ToArgb());
         }
     }
 }
