@@ -15,8 +15,8 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         public string workPath;
         // 행마다 하나, 캡션은 name
         public PrinterItem[] ItemList;
-        public BarcodeSettings barcode = new BarcodeSettings();
-        public LogoImageSettings logoImage = new LogoImageSettings();
+        public BarcodeSettings barcode;
+        public LogoImageSettings logoImage;
     }
 
     public class PrinterItem

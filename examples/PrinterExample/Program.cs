@@ -24,6 +24,7 @@ namespace PrinterExample
                 BarXpoint = 2, BarHeight = 3, BarcodeScope = 5, HeaderWidth = 8, FontSize = 2,
                 FontName = "Arial", IsBarTextView = true, CodeType = "Code 128", BarWidthLevel = "1"
             };
+            settings.logoImage = new LogoImageSettings { IsImgView = false };
             printer.PrinterSetting(settings);
 
             bool printed = printer.Print(new[]

@@ -80,7 +80,7 @@ namespace AxTASBASEOPENAPILib
     public class AxTASBaseOpenApi : Control, ISupportInitialize
     {
         // 서버 주소에 포트가 없을 때
-        public const int DefaultPort = 9300;
+        private const int DefaultPort = 9300;
 
         private TcpClient _client;
         private StreamWriter _writer;
