@@ -129,7 +129,8 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         /// Prints one label per element of items. Each label opens the port, clears the buffer,
         /// draws, prints and closes again. ItemList and every items[k].items must hold at least
         /// ViewCount entries, or indexing throws and Print returns false. Any exception stops the
-        /// loop, and labels already printed are not undone.
+        /// loop and closes a port left open by the failed label, unprinted; labels already printed
+        /// are not undone.
         /// </summary>
         public bool Print(PrintItem[] items)
         {
@@ -137,6 +138,7 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
 
             int k, j, barcodeUpperPosition;
             bool bReturn = false;
+            bool portOpen = false;
             try
             {
                 #region print
@@ -148,6 +150,7 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     // The port is reopened and the buffer cleared for every item, so no drawing
                     // from the previous label carries over.
                     connectPrint();
+                    portOpen = true;
                     printBufferClear();
 
                     //Tag Width,Height 의 경우 MM 실제값.. 
@@ -406,10 +409,13 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     // command.
                     printOutputSetting(1, 1);
                     disconnectPrint();
+                    portOpen = false;
                 }//Outer for
             } //try
             catch (Exception)
             {
+                if (portOpen)
+                    disconnectPrint();
                 bReturn = false;
                 return bReturn;
             }
@@ -723,6 +729,8 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     using (Graphics temp = Graphics.FromImage(tagBackImge))//Image View 용..
                         temp.DrawImage(showImage, 0, 0, 70, 70);
                 }
+                showImage.Dispose();
+                showModifyImage.Dispose();
             }
         }//Funtion End..
 
@@ -847,7 +855,7 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     result = "39C";
                     break;
                 case "Standard 2 of 5":
-                    result = "25";
+                    result = "25S";
                     break;
                 case "Interleaved 2 of 5":
                     result = "25C";

@@ -254,13 +254,17 @@ namespace VelteRel.Prinevik.Common.Device.CID
         }
 
         /// <summary>
-        /// Runs once on a thread-pool thread. Clearing the field lets a later link schedule
+        /// Runs once on a thread-pool thread and hands the work to the control's own thread, where
+        /// the ActiveX control may be called. Clearing the field lets a later link schedule
         /// recording again.
         /// </summary>
         void RecordTimer(object state)
         {
-            axTASBaseOpenApi.StartRecord();
-            _call.recordTimer = null;
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                axTASBaseOpenApi.StartRecord();
+                _call.recordTimer = null;
+            }));
         }
 
         private void axTASBaseOpenApi_SendRingEvent(object sender, AxTASBASEOPENAPILib._DTASBaseOpenApiEvents_SendRingEventEvent e)

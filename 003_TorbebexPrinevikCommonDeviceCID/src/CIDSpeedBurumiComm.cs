@@ -178,14 +178,12 @@ namespace Torbebex.Prinevik.Common.Device.CID
                     else
                     {
                         // A digit is the low bits taken from that line's zero code. For example,
-                        // 0x73 on line 2 gives 0x73 - 0x70 = 3. The result is never negative here,
-                        // because bytes below the zero code are all start markers or other bytes
-                        // below it.
+                        // 0x73 on line 2 gives 0x73 - 0x70 = 3. A byte below the zero code that is
+                        // no marker, such as line noise, gives a negative value.
                         int digit = value - ZERO[channel];
-                        // Low values 0x0a..0x0e hold no digit and are stored as '?'. Any low value
-                        // other than 0x00 or 0x0f is stored this way, which keeps the number's
-                        // length intact.
-                        if (digit > 9)
+                        // Values outside 0..9, such as 0x0a..0x0f above the zero code, hold no digit
+                        // and are stored as '?', which keeps the number's length intact.
+                        if (digit < 0 || digit > 9)
                         {
                             _channels[channel].Append('?');
                         }

@@ -105,8 +105,12 @@ namespace AxTASBASEOPENAPILib
         {
         }
 
+        // As the ActiveX host does, ending initialisation creates the parent's handle and this
+        // control's with it, so the control is live once its parent is constructed.
         public void EndInit()
         {
+            if (Parent != null)
+                Parent.CreateControl();
         }
 
         public bool IsConnected()
@@ -170,8 +174,12 @@ namespace AxTASBASEOPENAPILib
         public void StartRecord() { send("StartRecord"); }
         public void StopRecord() { send("StopRecord"); }
 
+        // Like the apartment-threaded control it stands for, it takes calls only on the thread
+        // that created it.
         private void send(string command, params string[] args)
         {
+            if (InvokeRequired)
+                throw new InvalidOperationException(command + " was called off the control's thread.");
             lock (_sendLock)
             {
                 if (_client == null)

@@ -117,6 +117,10 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter.Tests
             Assert.True(printer.Print(new[] { Item("A0001", "Monitor", "SN-1", "Room 1") }));
 
             Assert.Contains("barcode 32,108,39,24,2,0,2,6,A0001", Printed());
+
+            settings.barcode.CodeType = "Standard 2 of 5";
+            Assert.True(printer.Print(new[] { Item("0001", "Monitor", "SN-1", "Room 1") }));
+            Assert.Contains("barcode 32,108,25S,24,2,0,3,9,0001", Printed());
         }
 
         [Fact]

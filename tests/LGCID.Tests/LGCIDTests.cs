@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using VelteRel.Prinevik.Common.Device.CID;
 using Xunit;
 
@@ -182,6 +183,13 @@ namespace VelteRel.Prinevik.Common.Device.CID.Tests
             Sync();
             Assert.False(_server.GetStream().DataAvailable);
 
+            // The control's thread runs the recording once it handles its messages, as a UI
+            // thread does.
+            for (int wait = 0; !_server.GetStream().DataAvailable && wait < 5000; wait += 10)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
             Assert.Equal("StartRecord", _fromClient.ReadLine());
         }
 
