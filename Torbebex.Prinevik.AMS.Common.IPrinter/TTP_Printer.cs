@@ -25,8 +25,6 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
 
         /// <summary>
         /// Millimetre-to-dot factor used throughout: a 30 mm label width becomes 30 * 8 = 240 dots.
-        /// The font height passed to windowsfont uses a literal 8 for the same conversion, so the
-        /// two must change together.
         /// </summary>
         public const int DotConvertValue = 8;
 
@@ -134,10 +132,9 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         /// </summary>
         public bool Print(PrintItem[] items)
         {
-            int rowViewCount = 0;
+            int totalRowHeight = 0;
 
-            int k, j, barcodeUpperPosition;
-            bool bReturn = false;
+            int k, textView, barcodeUpperPosition;
             bool portOpen = false;
             try
             {
@@ -198,18 +195,18 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     {
                         // ViewCount is used as a divisor just below, which is why this branch is
                         // guarded against 0.
-                        rowViewCount = makeRow(_settings.ViewCount, barcodeColumnHeight, _settings.LabelWidth, _settings.LabelHeight, imageCheckValue);
+                        totalRowHeight = makeRow(_settings.ViewCount, barcodeColumnHeight, _settings.LabelWidth, _settings.LabelHeight, imageCheckValue);
                         // Example: a total row height of 88 with 3 rows gives a pitch of 29.
-                        rowGabSize = rowViewCount / _settings.ViewCount;
+                        rowGabSize = totalRowHeight / _settings.ViewCount;
                     }
                     else
                     {
-                        rowViewCount = 0;
+                        totalRowHeight = 0;
                         rowGabSize = 0;
                     }
                     // ViewCount = 0 인 경우도 있음.
                     if(_settings.ViewCount != 0)
-                        leftLinePosition = makeColumn(_settings.barcode.HeaderWidth, rowViewCount, imageCheckValue);
+                        leftLinePosition = makeColumn(_settings.barcode.HeaderWidth, totalRowHeight, imageCheckValue);
                     else
                         leftLinePosition = 0;
                     // 모든 줄에 들어가는 내용 기입.
@@ -226,7 +223,7 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                         // 2, which centres the text vertically. With _line_1 24, pitch 29 and font
                         // 2: 24 + 14 - 8 - 2 = 28. fontHeight / 2 is integer division, so an odd
                         // size such as 3 is counted as 1 mm.
-                        case 1: //ViewCount = rowViewCount  position = 0
+                        case 1:
                             // Captions start 28 dots from the left edge, pushed right by the logo
                             // width when a logo is shown.
                             if (imageCheckValue)  // 이미지가 있을 경우. 
@@ -301,9 +298,9 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                     }
                     // 바코드 출력.. 
                     if (_settings.barcode.IsBarTextView)
-                        j = 0x02; // 바코드 글자 출력  .. 
+                        textView = 0x02; // 바코드 글자 출력  .. 
                     else
-                        j = 0;
+                        textView = 0;
 
                     // Must run before makeBarcode, because it sets barcodeNarrow and
                     // barcodeWideValue.
@@ -325,11 +322,11 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
 
                     // The height is converted from mm to dots here. items[k].barcode is the only
                     // per-label data besides the row values.
-                    makeBarcode(leftMagin, barcodeUpperPosition, barcodeType, barcodeHeight * DotConvertValue, j, barcodeNarrow, barcodeWideValue, items[k].barcode);
+                    makeBarcode(leftMagin, barcodeUpperPosition, barcodeType, barcodeHeight * DotConvertValue, textView, barcodeNarrow, barcodeWideValue, items[k].barcode);
 
                     switch (_settings.ViewCount)
                     {
-                        case 1: //ViewCount = rowViewCount  position = 0
+                        case 1:
                             if (imageCheckValue) // 이미지가 있을 경우. 
                             {
                                 // Values start 12 dots right of the column bar returned by
@@ -416,8 +413,7 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
             {
                 if (portOpen)
                     disconnectPrint();
-                bReturn = false;
-                return bReturn;
+                return false;
             }
             return true;
             #endregion
@@ -444,7 +440,6 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         public string CheckInstallPrint()
         {
             ArrayList driverValue = new ArrayList();
-            int i = 0;
             string driverResult = null;
 
             ManagementObjectCollection printerValue;
@@ -460,14 +455,12 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
             }
             
             printerValue.Dispose();
-            i = driverValue.Count;
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < driverValue.Count; j++)
             {
                 //관리자 모드에서 장치 명을 바꿔줘야 함.
                 if (driverValue[j].ToString().Equals("TSC TTP-247"))
                 {
-                    driverResult = driverValue[j].ToString();
-                    return driverResult;
+                    return driverValue[j].ToString();
                 }
                 else
                 {
@@ -516,10 +509,9 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
             // top margin to 1 mm above the bottom, minus blankMargin.
             int XPoint_1 = tagWidth * DotConvertValue - WidthMargin;
             int YPoint_1 = tagHeight * DotConvertValue - DotConvertValue;
-            int BoxLineWidth = boxLineWidth;//Line Width
             int marginWidth = publicUpperMargin * DotConvertValue;
             YPoint_1 = YPoint_1 - blankMargin * DotConvertValue;
-            TSCLIB_DLL.sendcommand("BOX " + WidthMargin + "," + marginWidth + ", " + XPoint_1 + ", " + YPoint_1 + "," + BoxLineWidth);
+            TSCLIB_DLL.sendcommand("BOX " + WidthMargin + "," + marginWidth + ", " + XPoint_1 + ", " + YPoint_1 + "," + boxLineWidth);
         }
 
         // 행 생성
@@ -527,48 +519,48 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         {
             // Draws the horizontal bar that tops the barcode area and returns that area's height
             // in dots. It also sets returnBarcodeArea.
-            int barcodeSideMargin, barcodeColumnHeight, returnValue = 0;
-            returnValue = tagHeight - blankMargin;
+            int barWidth, barcodeColumnHeight, printHeight;
+            printHeight = tagHeight - blankMargin;
             barcodeColumnHeight = barcodeBoxHeight * DotConvertValue - DotConvertValue;
 
             // Example: label height 20 mm, blankMargin 0, BarcodeScope 5: column height 5 * 8 - 8
             // = 32, so the bar sits at 160 - 32 - 16 = 112.
-            returnBarcodeArea = returnValue * DotConvertValue - barcodeColumnHeight - WidthMargin;//행 간격 5.12 8*64 => 미리 구해놓기 .. 24mm label => 1,9212
+            returnBarcodeArea = printHeight * DotConvertValue - barcodeColumnHeight - WidthMargin;//행 간격 5.12 8*64 => 미리 구해놓기 .. 24mm label => 1,9212
             // The bar spans the label width minus 16 dots on each side: 30 mm gives 208 dots.
-            barcodeSideMargin = tagWidth * DotConvertValue - WidthMargin - WidthMargin;
+            barWidth = tagWidth * DotConvertValue - WidthMargin - WidthMargin;
 
-            TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + returnBarcodeArea + ", " + barcodeSideMargin + ", " + rowWidth);
+            TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + returnBarcodeArea + ", " + barWidth + ", " + rowWidth);
             return (barcodeBoxHeight * DotConvertValue);
         }
 
         //Return chart column position..
         public int makeRow(int rowValue, int barcodeColumnHeight, int tagWidth, int tagHeight, bool imagePositionCheck)
         {
-            int rowGab, totalRowHeight, totalRowHeight_other_Deciaml = 0, returnValue_2 = 0, modulerValue = 0;
+            int rowGab, totalRowHeight, decimalDigit = 0, rowAreaHeight, remainder;
 
-            returnValue_2 = tagHeight - blankMargin - publicUpperMargin;
+            rowAreaHeight = tagHeight - blankMargin - publicUpperMargin;
 
-            totalRowHeight = returnValue_2 * DotConvertValue - barcodeColumnHeight - DotConvertValue;
+            totalRowHeight = rowAreaHeight * DotConvertValue - barcodeColumnHeight - DotConvertValue;
 
             if (rowValue != 0)
             {
                 // Example: 88 / 3 gives a pitch of 29 with remainder 1.
                 rowGab = totalRowHeight / rowValue;//초과분
-                modulerValue = totalRowHeight % rowValue;//초과분 Modual
+                remainder = totalRowHeight % rowValue;//초과분 Modual
             }
             else
             {
                 rowGab = 0;//초과분
-                modulerValue = 0;//초과분 Modual
+                remainder = 0;//초과분 Modual
             }
 
             // The remainder is always below rowValue here. It becomes one decimal digit appended
             // to each bar's Y, so remainder 1 with 3 rows gives ".3". The same digit is added to
             // every bar, not accumulated.
-            if (modulerValue != 0 && modulerValue < rowValue)
+            if (remainder != 0 && remainder < rowValue)
             {
-                modulerValue = modulerValue * 10;
-                totalRowHeight_other_Deciaml = modulerValue / rowValue;
+                remainder = remainder * 10;
+                decimalDigit = remainder / rowValue;
             }
 
             int maxRowWidth;
@@ -591,17 +583,17 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
                 {
                     upMargin = upMargin + rowGab;
                     if (imagePositionCheck)
-                        TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + upMargin + "." + totalRowHeight_other_Deciaml + ", " + maxRowWidth + ", " + inLineWidth);
+                        TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + upMargin + "." + decimalDigit + ", " + maxRowWidth + ", " + inLineWidth);
                     else
-                        TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + upMargin + "." + totalRowHeight_other_Deciaml + ", " + maxRowWidth + ", " + inLineWidth);
+                        TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + upMargin + "." + decimalDigit + ", " + maxRowWidth + ", " + inLineWidth);
                 }
                 else
                 {
                     upMargin = upMargin + rowGab;
                     if (imagePositionCheck)
-                        TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + upMargin + "." + totalRowHeight_other_Deciaml + ", " + maxRowWidth + ", " + inLineWidth);
+                        TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + upMargin + "." + decimalDigit + ", " + maxRowWidth + ", " + inLineWidth);
                     else
-                        TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + upMargin + "." + totalRowHeight_other_Deciaml + ", " + maxRowWidth + ", " + inLineWidth);
+                        TSCLIB_DLL.sendcommand("BAR " + WidthMargin + ", " + upMargin + "." + decimalDigit + ", " + maxRowWidth + ", " + inLineWidth);
                 }
 
                 // Only the integer part is stored, so the text placement in Print ignores the
@@ -625,28 +617,27 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         // 열 생성 테두리.. 수평선.. Making cloumn (Outer method)
         public int makeColumn(int columnPosition, int chartHeight, bool imagePositionCheck)
         {
-            int barcodeArea, alertLineWidth, returnColumn;
+            int dividerPosition, upperPosition;
             //16dot = 2mm , 24digit = 3mm
-            barcodeArea = columnPosition * DotConvertValue + WidthMargin;
+            dividerPosition = columnPosition * DotConvertValue + WidthMargin;
             // This always equals publicUpperMargin * 8, so the vertical bars start at the top
             // margin line.
-            alertLineWidth = (DotConvertValue + publicUpperMargin * DotConvertValue) - DotConvertValue;
+            upperPosition = (DotConvertValue + publicUpperMargin * DotConvertValue) - DotConvertValue;
 
             if (imagePositionCheck)
             {
                 // The divider is moved right by the logo width so the caption column keeps its
                 // width.
-                barcodeArea = barcodeArea + ImagePostionWidth;
-                TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + alertLineWidth + ", " + inLineWidth + ", " + chartHeight + "");
-                TSCLIB_DLL.sendcommand("BAR " + barcodeArea + ", " + alertLineWidth + ", " + inLineWidth + ", " + chartHeight + "");
+                dividerPosition = dividerPosition + ImagePostionWidth;
+                TSCLIB_DLL.sendcommand("BAR " + (ImagePostionWidth + WidthMargin) + ", " + upperPosition + ", " + inLineWidth + ", " + chartHeight);
+                TSCLIB_DLL.sendcommand("BAR " + dividerPosition + ", " + upperPosition + ", " + inLineWidth + ", " + chartHeight);
             }
             else
             {
-                TSCLIB_DLL.sendcommand("BAR " + (barcodeArea) + ", " + alertLineWidth + ", " + inLineWidth + ", " + chartHeight + "");
+                TSCLIB_DLL.sendcommand("BAR " + dividerPosition + ", " + upperPosition + ", " + inLineWidth + ", " + chartHeight);
             }
 
-            returnColumn = barcodeArea; // 열 제일 우측 너비 반환.. 
-            return returnColumn;
+            return dividerPosition; // 열 제일 우측 너비 반환.. 
         }
 
         // 출력 갯수 세팅.. 개행되는 값..
@@ -665,14 +656,14 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
         // leftMargin : 좌측에서 들어갈 위치.
         public void makeLeftContents(int leftMargin, int upperMargin, int fontHeight, int fontStyle, int fontUnderline, string fontType, string data)
         {
-            // fontHeight is in mm and is converted to dots here with a literal 8.
-            TSCLIB_DLL.windowsfont(leftMargin, upperMargin, fontHeight * 8, 0, fontStyle, fontUnderline, fontType, data);
+            // fontHeight is in mm and is converted to dots here.
+            TSCLIB_DLL.windowsfont(leftMargin, upperMargin, fontHeight * DotConvertValue, 0, fontStyle, fontUnderline, fontType, data);
         }
 
         // 우측 컨텐츠
         public void makeRightContents(int leftMargin, int upperMargin, int fontHeight, int fontStyle, int fontUnderline, string fontType, string data)
         {
-            TSCLIB_DLL.windowsfont(leftMargin, upperMargin, fontHeight * 8, 0, fontStyle, fontUnderline, fontType, data);
+            TSCLIB_DLL.windowsfont(leftMargin, upperMargin, fontHeight * DotConvertValue, 0, fontStyle, fontUnderline, fontType, data);
         }
 
         //말그대로 바코드 출력 왼쪽 시작 위치,.
@@ -710,24 +701,19 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
             ofd.DefaultExt = "bmp";
             ofd.Filter = "Graphics interchange Format (*.bmp)|*.bmp|All files(*.*)|*.*";
             ofd.ShowDialog();
-            int imageHeightValue = 0;
-
-            var imageMagin = SampleDrawImgRowSideValue;
-
-            imageHeightValue = SampleDrawImgRowSideValue;
             if (ofd.FileName.Length > 0)
             {
                 setImageDir(ofd.FileName);
                 Bitmap showImage = new Bitmap(ofd.FileName);//컨트롤 끌려온 것 과 동일하게 보일 Print Sample..
-                Bitmap showModifyImage = new Bitmap(imageMagin, imageHeightValue);//Image 표시 하기 위해 Form 에 컨트롤에 넣은 것.. 출력을 위함..
+                Bitmap showModifyImage = new Bitmap(SampleDrawImgRowSideValue, SampleDrawImgRowSideValue);//Image 표시 하기 위해 Form 에 컨트롤에 넣은 것.. 출력을 위함..
 
                 if (showImage.Width == 60 && showImage.Height == 60)
                 {
                     using (Graphics g = Graphics.FromImage(showModifyImage))//Sampling Print 용
-                        g.DrawImage(showImage, 0, 0, imageMagin, imageHeightValue);
+                        g.DrawImage(showImage, 0, 0, SampleDrawImgRowSideValue, SampleDrawImgRowSideValue);
 
-                    using (Graphics temp = Graphics.FromImage(tagBackImge))//Image View 용..
-                        temp.DrawImage(showImage, 0, 0, 70, 70);
+                    using (Graphics view = Graphics.FromImage(tagBackImge))//Image View 용..
+                        view.DrawImage(showImage, 0, 0, 70, 70);
                 }
                 showImage.Dispose();
                 showModifyImage.Dispose();
