@@ -151,7 +151,7 @@ namespace Torbebex.Prinevik.Common.Device.CID
                     }
                     // No byte can get past 0xff, so one of the four limits always matches. This
                     // check only matters if the limit table is ever shortened.
-                    if (channel > 3)
+                    if (channel >= LIMIT.Length)
                     {
                         continue;
                     }
@@ -252,16 +252,16 @@ namespace Torbebex.Prinevik.Common.Device.CID
                 return;
             }
             // Error types with no case here are reported with an empty message.
-            string tmp = string.Empty;
+            string message = string.Empty;
             switch (e.EventType)
             {
-                case SerialError.Frame: tmp = "하드웨어에서 프레이밍 오류를 발견했습니다."; break;
-                case SerialError.Overrun: tmp = "문자 버퍼 오버런이 발생했습니다. 다음 문자가 손실됩니다."; break;
-                case SerialError.RXOver: tmp = "입력 버퍼 오버플로가 발생했습니다. 입력버퍼에 공간이 없거나 파일끝(EOF) 문자 다음에 문자를 받았습니다."; break;
-                case SerialError.RXParity: tmp = "하드웨어에서 패리티 오류를 발견했습니다."; break;
-                case SerialError.TXFull: tmp = "응용 프로그램에서 문자를 전송하려고 했지만 출력 버퍼가 꽉 찼습니다."; break;
+                case SerialError.Frame: message = "하드웨어에서 프레이밍 오류를 발견했습니다."; break;
+                case SerialError.Overrun: message = "문자 버퍼 오버런이 발생했습니다. 다음 문자가 손실됩니다."; break;
+                case SerialError.RXOver: message = "입력 버퍼 오버플로가 발생했습니다. 입력버퍼에 공간이 없거나 파일끝(EOF) 문자 다음에 문자를 받았습니다."; break;
+                case SerialError.RXParity: message = "하드웨어에서 패리티 오류를 발견했습니다."; break;
+                case SerialError.TXFull: message = "응용 프로그램에서 문자를 전송하려고 했지만 출력 버퍼가 꽉 찼습니다."; break;
             }
-            _errorReceiveEvent(_receiverNumber, tmp);
+            _errorReceiveEvent(_receiverNumber, message);
         }
     }
 }

@@ -34,15 +34,15 @@ namespace VelteRel.Prinevik.Common.Device.CID
         /// </summary>
         Dictionary<string, string> TranslateEvent(string evtMsg)
         {
-            string[] CstrMsgValue = evtMsg.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            if (CstrMsgValue.Length == 0)
+            string[] pieces = evtMsg.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            if (pieces.Length == 0)
             {
                 cidLogMessageEvent?.Invoke(recvNumber, "이벤트 데이터가 잘못되었습니다. : " + evtMsg);
                 return null;
             }
 
             var evt = new Dictionary<string, string>();
-            foreach (string evtData in CstrMsgValue)
+            foreach (string evtData in pieces)
             {
                 string[] kv = evtData.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -160,11 +160,11 @@ namespace VelteRel.Prinevik.Common.Device.CID
                         _call.stopWatch.Reset();
                         _call.stopWatch.Start();
 
-                        // Schedules a single StartRecord 500 ms after linking; a period of -1
+                        // Schedules a single StartRecord 500 ms after linking; an infinite period
                         // means it never repeats. The null check keeps a repeated link event from
                         // scheduling a second one.
                         if (autoRecord && _call.recordTimer == null)
-                            _call.recordTimer = new System.Threading.Timer(RecordTimer, null, 500, -1);
+                            _call.recordTimer = new System.Threading.Timer(RecordTimer, null, 500, Timeout.Infinite);
 
                         // With pickupPopup set, a pop-up not already raised at ring time is raised
                         // once the call links.
