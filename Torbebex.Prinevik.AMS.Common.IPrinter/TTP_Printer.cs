@@ -509,9 +509,9 @@ namespace Torbebex.Prinevik.AMS.Common.IPrinter
             // top margin to 1 mm above the bottom, minus blankMargin.
             int XPoint_1 = tagWidth * DotConvertValue - WidthMargin;
             int YPoint_1 = tagHeight * DotConvertValue - DotConvertValue;
-            int marginWidth = publicUpperMargin * DotConvertValue;
+            int upperPosition = publicUpperMargin * DotConvertValue;
             YPoint_1 = YPoint_1 - blankMargin * DotConvertValue;
-            TSCLIB_DLL.sendcommand("BOX " + WidthMargin + "," + marginWidth + ", " + XPoint_1 + ", " + YPoint_1 + "," + boxLineWidth);
+            TSCLIB_DLL.sendcommand("BOX " + WidthMargin + "," + upperPosition + ", " + XPoint_1 + ", " + YPoint_1 + "," + boxLineWidth);
         }
 
         // 행 생성
